@@ -47,6 +47,7 @@ public class GridGenerate : MonoBehaviour {
         CellNum[8] = new int[] { 7, 8, 9, 10, 13, 14, 15, 16, 19, 20, 21, 22 };
         CellNum[9] = new int[] { 12, 13, 14, 15, 16, 17 };
         gridInit();
+        loop();
         // Starts one second in and cycles the animated cell every 1.5 seconds for the life of the
         // object.
         InvokeRepeating("animationControl", 1, 1.5f);

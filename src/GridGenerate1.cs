@@ -278,8 +278,8 @@ public class GridGenerate1 : MonoBehaviour
         // decimalValue stays at its last value and is not shown.
         decimalValue = Mathf.Round(decimalValue * 10f) / 10f;
         Debug.Log("greater number= "+GreaterThanNo);
-        // The target goes into NumArray first so no tile can show the target itself.
-        NumArray.Add(GreaterThanNo);
+        // The shown target goes into NumArray first so no tile can show the target itself.
+        NumArray.Add(typeOfLevel == 2 ? decimalValue : GreaterThanNo);
 
         QuestionText.text = "Greater than " + GreaterThanNo;
         if (levelSelect == 1)

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class ComparisonTests
+{
+    static GameObject Child(GameObject tile, int index) { return tile.transform.GetChild(index).gameObject; }
+
+    [Fact]
+    public void EveryChoiceAndNumberTypeAnswersWithTheTilesOnTheAskedSide()
+    {
+        Random.InitState(1);
+        foreach (var choice in new[] { "greater", "Less" })
+            foreach (var type in new[] { "Negetive", "Decimal", "_2Digit", "_3or4Digit" })
+            {
+                Program.Open();
+                Program.Do(choice);
+                Program.Do(type);
+                var screen = Object.FindObjectOfType<GridGenerate1>();
+                var question = screen.QuestionText.text.Split(' ');
+                float target = float.Parse(question[2]);
+                Assert.Equal(choice == "greater" ? "Greater" : "Less", question[0]);
+                var numbers = (List<float>)typeof(GridGenerate1).GetField("NumArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                Assert.Equal(target, numbers[0]);
+                string answer = choice == "Less" && (type == "_2Digit" || type == "_3or4Digit") ? "beta" : "alpha";
+                foreach (var tile in Program.Tiles())
+                {
+                    float number = float.Parse(Program.Shows(tile));
+                    Assert.Equal(tile.tag == answer, choice == "greater" ? number > target : number < target);
+                }
+            }
+    }
+
+    [Fact]
+    public void TappingEveryAnswerMarksEachRightThenStartsANewRound()
+    {
+        Program.Open();
+        Program.Do("Less");
+        Program.Do("_2Digit");
+        var tiles = Program.Tiles().ToList();
+        var answers = Enumerable.Range(0, tiles.Count).Where(i => tiles[i].tag == "beta").ToList();
+        foreach (int i in answers.Take(answers.Count - 1))
+        {
+            Program.Do("tap=" + i);
+            Assert.True(Child(tiles[i], 1).activeSelf);
+        }
+        Program.Do("tap=" + answers.Last());
+        Assert.False(tiles.SequenceEqual(Program.Tiles()));
+    }
+
+    [Fact]
+    public void TappingATileThatIsNoAnswerShowsItsWrongMarkAndSwitchesItOff()
+    {
+        Program.Open();
+        Program.Do("greater");
+        Program.Do("Decimal");
+        var tiles = Program.Tiles();
+        int i = tiles.FindIndex(tile => tile.tag == "beta");
+        Program.Do("tap=" + i);
+        Assert.True(Child(tiles[i], 2).activeSelf);
+        Assert.False(Child(tiles[i], 1).activeSelf);
+        Assert.False(tiles[i].GetComponent<BoxCollider2D>().enabled);
+    }
+}
