@@ -63,8 +63,8 @@ public class GridGenerate1 : MonoBehaviour
         data = FindObjectOfType<dataMove>();
         levelSelect = data.Grefunctn();
         typeOfLevel = dataMove.LevelType;
-        // Level type 1 swaps 0 and 1 so the help sprite matches the flipped question wording that
-        // ShowGrid writes for negative numbers.
+        // Level type 1 swaps 0 and 1 for ShowGrid's flipped question wording for negative numbers;
+        // the help sprite follows the choice itself, as on the other types.
         if(typeOfLevel==1)
         {
             if(levelSelect==0)
@@ -77,7 +77,7 @@ public class GridGenerate1 : MonoBehaviour
             }
 
         }
-        helpObject.GetComponent<Image>().sprite = helpsprite[levelSelect];
+        helpObject.GetComponent<Image>().sprite = helpsprite[data.Grefunctn()];
         CellNum[0] = new int[]
         {
         3, 10,17,24
@@ -437,6 +437,11 @@ public class GridGenerate1 : MonoBehaviour
 
         int k = Random.Range(0, 2);
         string[] tags = { "alpha", "beta" };
+        if (levelSelect == 1)
+        {
+            tags[0] = "beta";
+            tags[1] = "alpha";
+        }
 
         // Once the greater quota is full, the rest go to "less" while its quota (listNo -
         // NoOfColorCell) remains; when that is used up too, a tile falls through to "greater".
@@ -466,7 +471,7 @@ public class GridGenerate1 : MonoBehaviour
     /// <summary>
     /// Used for type 1. Number1 lies below the target and Number2 above it. For target -5: Number1
     /// from -50 to -7, Number2 from -4 to 49. For target 5: Number1 from -50 to 4, Number2 from 6
-    /// to 49.
+    /// to 49. A side whose quota is full is not redrawn, as target 1 has only eight numbers above.
     /// </summary>
     void NumberOnCell1(GameObject obj)
     {
@@ -482,7 +487,7 @@ public class GridGenerate1 : MonoBehaviour
             {
                 Number1 = Random.Range(-10 * GreaterThanNo, GreaterThanNo);
             }
-        } while (NumArray.Contains(Number1));
+        } while (NumArray.Contains(Number1) && count < NoOfColorCell);
 
         int Number2;
         do
@@ -496,7 +501,7 @@ public class GridGenerate1 : MonoBehaviour
             {
                 Number2 = Random.Range(GreaterThanNo + 1, 10 * GreaterThanNo);
             }
-        } while (NumArray.Contains(Number2));
+        } while (NumArray.Contains(Number2) && count2 < listNo - NoOfColorCell);
         Debug.Log("length "+NumArray.Count);
         int k = Random.Range(0, 2);
         string[] tags = { "alpha", "beta" };

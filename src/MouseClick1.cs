@@ -16,11 +16,8 @@ public class MouseClick1 : MonoBehaviour
 
     void OnMouseDown()
     {
-        // Types 1 and 2 swap the tags with the choice, so the answers are always "alpha"; types 3
-        // and 4 do not, so after "Less" the answers are the "beta" tiles.
+        // The tags follow the choice, so the answers are always the "alpha" tiles.
         string answer = "alpha";
-        if (grid.typeOfLevel > 2 && dataMove.GreLess == 1)
-            answer = "beta";
         GetComponent<BoxCollider2D>().enabled = false;
         if (gameObject.tag != answer)
         {

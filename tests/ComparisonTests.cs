@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -24,13 +25,25 @@ public class ComparisonTests
                 Assert.Equal(choice == "greater" ? "Greater" : "Less", question[0]);
                 var numbers = (List<float>)typeof(GridGenerate1).GetField("NumArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
                 Assert.Equal(target, numbers[0]);
-                string answer = choice == "Less" && (type == "_2Digit" || type == "_3or4Digit") ? "beta" : "alpha";
                 foreach (var tile in Program.Tiles())
                 {
                     float number = float.Parse(Program.Shows(tile));
-                    Assert.Equal(tile.tag == answer, choice == "greater" ? number > target : number < target);
+                    Assert.Equal(tile.tag == "alpha", choice == "greater" ? number > target : number < target);
                 }
             }
+    }
+
+    [Fact]
+    public void ARoundWithTargetOneAndFourteenTilesEndsAfterAllEightNumbersAboveItAreUsed()
+    {
+        Random.InitState(57);
+        Program.Open();
+        Program.Do("greater");
+        var round = Task.Run(() => Program.Do("Negetive"));
+        Assert.True(round.Wait(5000), "the round never ended");
+        Assert.Equal("Greater than 1", Object.FindObjectOfType<GridGenerate1>().QuestionText.text);
+        Assert.Equal(14, Program.Tiles().Count);
+        Assert.Equal(Enumerable.Range(2, 8), Program.Tiles().Select(tile => int.Parse(Program.Shows(tile))).Where(n => n > 1).OrderBy(n => n));
     }
 
     [Fact]
@@ -40,7 +53,7 @@ public class ComparisonTests
         Program.Do("Less");
         Program.Do("_2Digit");
         var tiles = Program.Tiles().ToList();
-        var answers = Enumerable.Range(0, tiles.Count).Where(i => tiles[i].tag == "beta").ToList();
+        var answers = Enumerable.Range(0, tiles.Count).Where(i => tiles[i].tag == "alpha").ToList();
         foreach (int i in answers.Take(answers.Count - 1))
         {
             Program.Do("tap=" + i);
