@@ -177,7 +177,7 @@ public class GridGenerate : MonoBehaviour {
     {
         // Destroy is deferred to frame end, so old children still sit at indices 0 and 1 when
         // clearGrid runs in the same frame; they get switched off along with the new ones.
-        destoyChild();
+        destroyChild();
         AddingChild();
         lastAnim = 0;
         ShowCellList.Clear();
@@ -225,7 +225,7 @@ public class GridGenerate : MonoBehaviour {
     /// <summary>
     /// Destroy is deferred, so removing by index while looping forward still visits every child.
     /// </summary>
-    void destoyChild()
+    void destroyChild()
     {
         for (int i = 0; i < boxList.Count; i++)
         {

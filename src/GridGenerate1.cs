@@ -308,7 +308,7 @@ public class GridGenerate1 : MonoBehaviour
         // Destroy takes effect at frame end, so AddingChild's new children sit beside the old ones
         // for this frame. clearGrid then reaches child 0, which is the new picture since
         // AddingChild inserted it at index 0.
-        destoyChild();
+        destroyChild();
         AddingChild();
         lastAnim = 0;
         ShowCellList.Clear();
@@ -375,7 +375,7 @@ public class GridGenerate1 : MonoBehaviour
         }
 
     }
-    void destoyChild()
+    void destroyChild()
     {
 
         for (int i = 0; i < boxList.Count; i++)

@@ -164,7 +164,7 @@ public class GridGenerate2 : MonoBehaviour
         NumArray.Clear();
         planetImage.Clear();
         clearGrid();
-        destoyChild();
+        destroyChild();
         ShowCellList.Clear();
 
             // Band limits p and q grow with each tile, so tiles are filled in ascending order by
@@ -222,7 +222,7 @@ public class GridGenerate2 : MonoBehaviour
     }
 
 
-    void destoyChild()
+    void destroyChild()
     {
 
         for (int i = 0; i < boxList2.Count; i++)
