@@ -14,18 +14,18 @@ public class GridGenerate2 : MonoBehaviour
     GameObject cell;
     GameObject cell1;
     GameObject cell2;
-    int alpha = 1;
+    int sign = 1;
     int range = 1;
     public GameObject[] childs;
     GameObject A;
     public int levelSelect;
     [HideInInspector]
     public int typeOfLevel;
-    bool temp = true;
-    int flag;
+    bool growing = true;
+    int group;
     int lastNumber;
-    int p, q;
-    int flag3;
+    int bandStart, bandEnd;
+    int picture;
     public Transform grid2;
     public GameObject GridCell, right, wrong;
     [HideInInspector]
@@ -37,7 +37,7 @@ public class GridGenerate2 : MonoBehaviour
     List<int> planetImage = new List<int>();
     int row2 = 3;
     int col2 = 6;
-    bool temp1 = true;
+    bool inTurn = true;
     List<GameObject> boxList2 = new List<GameObject>();
     [HideInInspector]
     public List<GameObject> ShowCellList = new List<GameObject>();
@@ -83,12 +83,12 @@ public class GridGenerate2 : MonoBehaviour
             // than six calls in one round would never end. CellShowNumbr is kept at or below 6.
             do
             {
-                flag3 = Random.Range(0, 6);
+                picture = Random.Range(0, 6);
 
-            } while (planetImage.Contains(flag3));
+            } while (planetImage.Contains(picture));
         
-        planetImage.Add(flag3);
-        A = Instantiate(childs[flag3]).gameObject;
+        planetImage.Add(picture);
+        A = Instantiate(childs[picture]).gameObject;
         A.transform.SetParent(grid2.GetChild(a));
         A.transform.SetSiblingIndex(0);
         A.transform.localScale = new Vector3(1, 1, 1);
@@ -132,14 +132,14 @@ public class GridGenerate2 : MonoBehaviour
     /// <summary>
     /// Every third normal round adds one tile and flips the sign used for type 1. An undo sets
     /// threeTurn to 1 and does not count as a turn. Once the count reaches 7 it is redrawn at
-    /// random between 5 and 6 from then on (temp stays false).
+    /// random between 5 and 6 from then on (growing stays false).
     /// </summary>
     public void ShowGrid(bool undo)
     {
         range = 1;
-        temp1 = true;
-        p = 1;
-        q = 10;
+        inTurn = true;
+        bandStart = 1;
+        bandEnd = 10;
         if (undo)
         {
             threeTurn = 1;
@@ -147,19 +147,19 @@ public class GridGenerate2 : MonoBehaviour
         if (threeTurn==3)
         {
             CellShowNumbr++;
-            alpha *= (-1);
+            sign *= -1;
             threeTurn =0;
         }
 
         
-        if (CellShowNumbr >= 7 || !temp)
+        if (CellShowNumbr >= 7 || !growing)
         {
             CellShowNumbr = Random.Range(5, 7);
-            temp = false;
+            growing = false;
 
         }
 
-        flag = 0;
+        group = 0;
         selected.Clear();
         NumArray.Clear();
         planetImage.Clear();
@@ -167,8 +167,8 @@ public class GridGenerate2 : MonoBehaviour
         destroyChild();
         ShowCellList.Clear();
 
-            // Band limits p and q grow with each tile, so tiles are filled in ascending order by
-            // band, not by position.
+            // Band limits bandStart and bandEnd grow with each tile, so tiles are filled in
+            // ascending order by band, not by position.
             for (int i = 0; i < CellShowNumbr; i++)
             {
 
@@ -201,22 +201,22 @@ public class GridGenerate2 : MonoBehaviour
         int num;
         do
         {
-            if (flag >= 4)
+            if (group >= 4)
             {
-                temp1 = false;
+                inTurn = false;
             }
-            if (!temp1)
+            if (!inTurn)
             {
-                flag = Random.Range(0, 4);
+                group = Random.Range(0, 4);
 
             }
-            num = CellNum[flag][Random.Range(0, CellNum[flag].Length)];
+            num = CellNum[group][Random.Range(0, CellNum[group].Length)];
         }
         while (selected.Contains(num));
         selected.Add(num);
-        if (temp1)
+        if (inTurn)
         {
-            flag++;
+            group++;
         }
         return num;
     }
@@ -245,36 +245,36 @@ public class GridGenerate2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Tile n (from 1) draws from band [p, 10n), where p is the previous band's top. That gives
-    /// 1-9, 10-19, 20-29, and so on, so each value is larger than the one before. Type 1 multiplies
-    /// by alpha, so with -1 the order is reversed. Type 2 shows the value divided by ten. Other
-    /// types draw up to q*100, so bands overlap there.
+    /// Tile n (from 1) draws from band [bandStart, 10n), where bandStart is the previous band's top.
+    /// That gives 1-9, 10-19, 20-29, and so on, so each value is larger than the one before. Type 1
+    /// multiplies by sign, so with -1 the order is reversed. Type 2 shows the value divided by ten.
+    /// Other types draw up to bandEnd*100, so bands overlap there.
     /// </summary>
     void NumberOnCell(GameObject obj)
     {
         int number;
-        int[] minplus = { -1, 1 };
+        int[] signs = { -1, 1 };
         // Once past the growth phase, each tile gets its own random sign.
-        if (CellShowNumbr >= 7 || !temp)
+        if (CellShowNumbr >= 7 || !growing)
         {
-            alpha = minplus[Random.Range(0, 2)];
+            sign = signs[Random.Range(0, 2)];
         }
 
-        q = (range * 10);
+        bandEnd = (range * 10);
         
 
         do
         {
             if(typeOfLevel==1)
             {
-                number=(Random.Range(p, q)*alpha);
+                number=(Random.Range(bandStart, bandEnd)*sign);
             }else if(typeOfLevel==3)
             {
-                number = Random.Range(p, q);
+                number = Random.Range(bandStart, bandEnd);
             }
             else
             {
-                number = Random.Range(p, q * 100);
+                number = Random.Range(bandStart, bandEnd * 100);
             }
         } while (NumArray.Contains(number));
 
@@ -294,7 +294,7 @@ public class GridGenerate2 : MonoBehaviour
         obj.transform.tag = "alpha";
         // NumArray is kept sorted so it holds the expected order of the values.
         NumArray.Sort();
-        p = q;
+        bandStart = bandEnd;
         range++;
     }
 
