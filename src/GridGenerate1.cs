@@ -29,7 +29,6 @@ public class GridGenerate1 : MonoBehaviour
 
     
     List<float> NumArray = new List<float>();
-    int[] arr;
     int count;
     int count2;
 

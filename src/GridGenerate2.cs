@@ -23,7 +23,6 @@ public class GridGenerate2 : MonoBehaviour
     public int typeOfLevel;
     bool growing = true;
     int group;
-    int lastNumber;
     int bandStart, bandEnd;
     int picture;
     public Transform grid2;
@@ -48,7 +47,6 @@ public class GridGenerate2 : MonoBehaviour
     int[][] CellNum = new int[4][];
     [HideInInspector]
     public int CellShowNumbr = 2;
-    int flag2;
     int threeTurn;
     // Start is called before the first frame update
     void Start()
