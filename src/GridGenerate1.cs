@@ -133,28 +133,28 @@ public class GridGenerate1 : MonoBehaviour
     void AddingChild()
     {
         
-        int k = 0;
-        int l = 2;
-        // SelectChar is never assigned here, so unless set elsewhere the range stays k=0, l=2,
-        // i.e. childs[0] or childs[1].
+        int beginning = 0;
+        int end = 2;
+        // SelectChar is never assigned here, so unless set elsewhere the range stays beginning=0,
+        // end=2, i.e. childs[0] or childs[1].
         if(SelectChar=="char2")
         {
-            k = 4;
-            l = 8;
+            beginning = 4;
+            end = 8;
         }
-        int i = Random.Range(k, l);
-        int j;
+        int n1 = Random.Range(beginning, end);
+        int n2;
         
-        // j is drawn distinct from i with at least two choices in each range, so the loop ends.
+        // n2 is drawn distinct from n1 with at least two choices in each range, so the loop ends.
         do
         {
-            j = Random.Range(k, l);
+            n2 = Random.Range(beginning, end);
         }
-        while (j == i);
+        while (n2 == n1);
         
         for (int p = 0; p < grid.childCount; p++)
         {
-            A = Instantiate(childs[i]).gameObject;
+            A = Instantiate(childs[n1]).gameObject;
             A.transform.SetParent(grid.GetChild(p));
             A.transform.SetSiblingIndex(0);
             A.transform.localScale = new Vector3(3, 3, 1);
@@ -178,7 +178,7 @@ public class GridGenerate1 : MonoBehaviour
 
         for (int p = 0; p < grid2.childCount; p++)
         {
-            A = Instantiate(childs[i]).gameObject;
+            A = Instantiate(childs[n1]).gameObject;
             A.transform.SetParent(grid2.GetChild(p));
             A.transform.SetSiblingIndex(0);
             A.transform.localScale = new Vector3(3, 3, 1);
@@ -468,39 +468,40 @@ public class GridGenerate1 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Used for type 1. Number1 lies below the target and Number2 above it. For target -5: Number1
-    /// from -50 to -7, Number2 from -4 to 49. For target 5: Number1 from -50 to 4, Number2 from 6
-    /// to 49. A side whose quota is full is not redrawn, as target 1 has only eight numbers above.
+    /// Used for type 1. LessNo lies below the target and GreaterNo above it. For target -5:
+    /// LessNo from -50 to -7, GreaterNo from -4 to 49. For target 5: LessNo from -50 to 4,
+    /// GreaterNo from 6 to 49. A side whose quota is full is not redrawn, as target 1 has only
+    /// eight numbers above.
     /// </summary>
     void NumberOnCell1(GameObject obj)
     {
         Debug.Log("im here");
-        int Number1;
+        int LessNo;
         do
         {
             if (GreaterThanNo < 0)
             {
-                Number1 = Random.Range(10 * GreaterThanNo, GreaterThanNo - 1);
+                LessNo = Random.Range(10 * GreaterThanNo, GreaterThanNo - 1);
             }
             else
             {
-                Number1 = Random.Range(-10 * GreaterThanNo, GreaterThanNo);
+                LessNo = Random.Range(-10 * GreaterThanNo, GreaterThanNo);
             }
-        } while (NumArray.Contains(Number1) && count < NoOfColorCell);
+        } while (NumArray.Contains(LessNo) && count < NoOfColorCell);
 
-        int Number2;
+        int GreaterNo;
         do
         {
 
             if (GreaterThanNo < 0)
             {
-                Number2 = Random.Range(GreaterThanNo + 1, -10 * GreaterThanNo);
+                GreaterNo = Random.Range(GreaterThanNo + 1, -10 * GreaterThanNo);
             }
             else
             {
-                Number2 = Random.Range(GreaterThanNo + 1, 10 * GreaterThanNo);
+                GreaterNo = Random.Range(GreaterThanNo + 1, 10 * GreaterThanNo);
             }
-        } while (NumArray.Contains(Number2) && count2 < listNo - NoOfColorCell);
+        } while (NumArray.Contains(GreaterNo) && count2 < listNo - NoOfColorCell);
         Debug.Log("length "+NumArray.Count);
         int k = Random.Range(0, 2);
         string[] tags = { "alpha", "beta" };
@@ -513,23 +514,23 @@ public class GridGenerate1 : MonoBehaviour
         }
         if (count == NoOfColorCell && count2 < listNo - NoOfColorCell)
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Number2.ToString();
-            NumArray.Add(Number2);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = GreaterNo.ToString();
+            NumArray.Add(GreaterNo);
             obj.transform.tag = tags[1];
             count2++;
         }
         else
         if (k == 0 && count2 < listNo - NoOfColorCell)
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Number2.ToString();
-            NumArray.Add(Number2);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = GreaterNo.ToString();
+            NumArray.Add(GreaterNo);
             obj.transform.tag = tags[1];
             count2++;
         }
         else
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Number1.ToString();
-            NumArray.Add(Number1);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = LessNo.ToString();
+            NumArray.Add(LessNo);
             obj.transform.tag = tags[0];
             count++;
         }
@@ -537,30 +538,30 @@ public class GridGenerate1 : MonoBehaviour
 
     /// <summary>
     /// Used for type 2. Each call rounds both candidates to either one or two decimals, chosen at
-    /// random per tile. For target 12.3 with 10: Gno falls in 13.3-36.9 and Lno in 0-12.3.
+    /// random per tile. For target 12.3 with 10: GreaterNo falls in 13.3-36.9 and LessNo in 0-12.3.
     /// </summary>
     void NumberOnCell2(GameObject obj)
     {
-        int[] tenhund = { 10, 100 };
-        int hunORtenQ = Random.Range(0, 2);
+        int[] scales = { 10, 100 };
+        int scale = Random.Range(0, 2);
 
-        float Gno;
+        float GreaterNo;
         do
         {
-            Gno = Random.Range(decimalValue + 1f, 3 * decimalValue);
-            // Rounding can lift Lno up to the target itself, and the target is already in
+            GreaterNo = Random.Range(decimalValue + 1f, 3 * decimalValue);
+            // Rounding can lift LessNo up to the target itself, and the target is already in
             // NumArray, so the loop then redraws.
-            Gno = Mathf.Round(Gno * tenhund[hunORtenQ]) / tenhund[hunORtenQ];
+            GreaterNo = Mathf.Round(GreaterNo * scales[scale]) / scales[scale];
 
         }
-        while (NumArray.Contains(Gno));
-        float Lno;
+        while (NumArray.Contains(GreaterNo));
+        float LessNo;
         do
         {
-            Lno = Random.Range(0f, decimalValue);
-            Lno = Mathf.Round(Lno * tenhund[hunORtenQ]) / tenhund[hunORtenQ];
+            LessNo = Random.Range(0f, decimalValue);
+            LessNo = Mathf.Round(LessNo * scales[scale]) / scales[scale];
         }
-        while (NumArray.Contains(Lno));
+        while (NumArray.Contains(LessNo));
         int k = Random.Range(0, 2);
         string[] tags = { "alpha", "beta" };
         if (levelSelect == 1)
@@ -570,23 +571,23 @@ public class GridGenerate1 : MonoBehaviour
         }
         if (count == NoOfColorCell && count2 < listNo - NoOfColorCell)
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Lno.ToString();
-            NumArray.Add(Lno);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = LessNo.ToString();
+            NumArray.Add(LessNo);
             obj.transform.tag = tags[1];
             count2++;
         }
         else
         if (k == 0 && count2 < listNo - NoOfColorCell)
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Lno.ToString();
-            NumArray.Add(Lno);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = LessNo.ToString();
+            NumArray.Add(LessNo);
             obj.transform.tag = tags[1];
             count2++;
         }
         else
         {
-            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = Gno.ToString();
-            NumArray.Add(Gno);
+            obj.transform.GetChild(0).GetComponentInChildren<TextMeshPro>().text = GreaterNo.ToString();
+            NumArray.Add(GreaterNo);
             obj.transform.tag = tags[0];
             count++;
 

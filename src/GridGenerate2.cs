@@ -243,7 +243,7 @@ public class GridGenerate2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Tile n (from 1) draws from band [bandStart, 10n), where bandStart is the previous band's top.
+    /// Tile n (from 1) draws from band [bandStart, 10n), from the previous band's top.
     /// That gives 1-9, 10-19, 20-29, and so on, so each value is larger than the one before. Type 1
     /// multiplies by sign, so with -1 the order is reversed. Type 2 shows the value divided by ten.
     /// Other types draw up to bandEnd*100, so bands overlap there.
