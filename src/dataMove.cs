@@ -12,7 +12,7 @@ public class dataMove : MonoBehaviour
     /// True after greater/Less, false after ascending/descending; decides which exercise scene the
     /// number-type buttons open.
     /// </summary>
-    static bool swap = true;
+    static bool comparing = true;
 
     public void scene1() { SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1); }
     public void scene3() { SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 2); }
@@ -31,19 +31,19 @@ public class dataMove : MonoBehaviour
     /// build matters.
     /// </summary>
     void sceneSelect() {
-        if (swap)
+        if (comparing)
             scene3();
         else
             scene4();
     }
 
-    public void greater() { GreLess = 0; swap = true; }
+    public void greater() { GreLess = 0; comparing = true; }
 
-    public void Less() { GreLess = 1; swap = true; }
+    public void Less() { GreLess = 1; comparing = true; }
 
-    public void ascending() { IncDec = 0; swap = false; }
+    public void ascending() { IncDec = 0; comparing = false; }
 
-    public void descending() { IncDec = 1; swap = false; }
+    public void descending() { IncDec = 1; comparing = false; }
 
     public int Ascfunctn() { return IncDec; }
 
