@@ -43,7 +43,7 @@ public class GridGenerate1 : MonoBehaviour
     [HideInInspector]
     public List<GameObject> ShowCellList = new List<GameObject>();
 
-    int GreaterThanNo = 10;
+    int targetNo = 10;
     public GameObject[] childs;
     public Sprite[] helpsprite;
     public GameObject helpObject;
@@ -256,9 +256,9 @@ public class GridGenerate1 : MonoBehaviour
             {
                 // Zero is excluded because NumberOnCell1 builds ranges as multiples of the target;
                 // with 0 every range would be empty.
-                GreaterThanNo = Random.Range(-20, 20);
+                targetNo = Random.Range(-20, 20);
             }
-            while (GreaterThanNo == 0);
+            while (targetNo == 0);
         }
         else if (typeOfLevel == 2)
         {
@@ -266,33 +266,33 @@ public class GridGenerate1 : MonoBehaviour
         }
         else if (typeOfLevel == 3)
         {
-            GreaterThanNo = Random.Range(20, 50);
+            targetNo = Random.Range(20, 50);
         }
         else if (typeOfLevel == 4)
         {
-            GreaterThanNo = Random.Range(100, 1200);
+            targetNo = Random.Range(100, 1200);
         }
         
         // Rounds the decimal target to one place, e.g. 23.47 becomes 23.5. For other types
         // decimalValue stays at its last value and is not shown.
         decimalValue = Mathf.Round(decimalValue * 10f) / 10f;
-        Debug.Log("greater number= "+GreaterThanNo);
+        Debug.Log("greater number= "+targetNo);
         // The shown target goes into NumArray first so no tile can show the target itself.
-        NumArray.Add(typeOfLevel == 2 ? decimalValue : GreaterThanNo);
+        NumArray.Add(typeOfLevel == 2 ? decimalValue : targetNo);
 
-        QuestionText.text = "Greater than " + GreaterThanNo;
+        QuestionText.text = "Greater than " + targetNo;
         if (levelSelect == 1)
         {
-            QuestionText.text = "Less than " + GreaterThanNo;
+            QuestionText.text = "Less than " + targetNo;
         }
         // For type 1 the wording is the reverse of other types because NumberOnCell1 puts the
         // lower numbers under tag "alpha".
         if (typeOfLevel == 1)
         {
-            QuestionText.text = "Less than " + GreaterThanNo;
+            QuestionText.text = "Less than " + targetNo;
             if (levelSelect == 1)
             {
-                QuestionText.text = "Greater than " + GreaterThanNo;
+                QuestionText.text = "Greater than " + targetNo;
             }
         }
         if (typeOfLevel == 2)
@@ -426,12 +426,12 @@ public class GridGenerate1 : MonoBehaviour
         int GreaterNo;
         do
         {
-            GreaterNo = Random.Range(GreaterThanNo + 1, 3 * GreaterThanNo);
+            GreaterNo = Random.Range(targetNo + 1, 3 * targetNo);
         } while (NumArray.Contains(GreaterNo));
         int LessNo;
         do
         {
-            LessNo = Random.Range(0, GreaterThanNo);
+            LessNo = Random.Range(0, targetNo);
         } while (NumArray.Contains(LessNo));
 
         int k = Random.Range(0, 2);
@@ -479,13 +479,13 @@ public class GridGenerate1 : MonoBehaviour
         int LessNo;
         do
         {
-            if (GreaterThanNo < 0)
+            if (targetNo < 0)
             {
-                LessNo = Random.Range(10 * GreaterThanNo, GreaterThanNo - 1);
+                LessNo = Random.Range(10 * targetNo, targetNo - 1);
             }
             else
             {
-                LessNo = Random.Range(-10 * GreaterThanNo, GreaterThanNo);
+                LessNo = Random.Range(-10 * targetNo, targetNo);
             }
         } while (NumArray.Contains(LessNo) && count < NoOfColorCell);
 
@@ -493,13 +493,13 @@ public class GridGenerate1 : MonoBehaviour
         do
         {
 
-            if (GreaterThanNo < 0)
+            if (targetNo < 0)
             {
-                GreaterNo = Random.Range(GreaterThanNo + 1, -10 * GreaterThanNo);
+                GreaterNo = Random.Range(targetNo + 1, -10 * targetNo);
             }
             else
             {
-                GreaterNo = Random.Range(GreaterThanNo + 1, 10 * GreaterThanNo);
+                GreaterNo = Random.Range(targetNo + 1, 10 * targetNo);
             }
         } while (NumArray.Contains(GreaterNo) && count2 < listNo - NoOfColorCell);
         Debug.Log("length "+NumArray.Count);
