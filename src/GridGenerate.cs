@@ -188,7 +188,7 @@ public class GridGenerate : MonoBehaviour {
         int n;
         // Avoids showing the same shape twice running.
         do {
-            n = Random.Range(0, 10);
+            n = Random.Range(0, CellNum.Length);
         } while (n == lastNo);
         lastNo = n;
         Debug.Log("cellnum= " + n);

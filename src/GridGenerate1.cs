@@ -321,7 +321,7 @@ public class GridGenerate1 : MonoBehaviour
         {
 
             // Picks a shape other than the previous round's, so the layout always changes.
-            j = Random.Range(0, 10);
+            j = Random.Range(0, CellNum.Length);
         } while (j == lastNo);
         lastNo = j;
         listNo = CellNum[j].Length;
@@ -543,7 +543,7 @@ public class GridGenerate1 : MonoBehaviour
     void NumberOnCell2(GameObject obj)
     {
         int[] scales = { 10, 100 };
-        int scale = Random.Range(0, 2);
+        int scale = Random.Range(0, scales.Length);
 
         float GreaterNo;
         do

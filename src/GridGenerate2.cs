@@ -199,13 +199,13 @@ public class GridGenerate2 : MonoBehaviour
         int num;
         do
         {
-            if (group >= 4)
+            if (group >= CellNum.Length)
             {
                 inTurn = false;
             }
             if (!inTurn)
             {
-                group = Random.Range(0, 4);
+                group = Random.Range(0, CellNum.Length);
 
             }
             num = CellNum[group][Random.Range(0, CellNum[group].Length)];
@@ -255,7 +255,7 @@ public class GridGenerate2 : MonoBehaviour
         // Once past the growth phase, each tile gets its own random sign.
         if (CellShowNumbr >= 7 || !growing)
         {
-            sign = signs[Random.Range(0, 2)];
+            sign = signs[Random.Range(0, signs.Length)];
         }
 
         bandEnd = (range * 10);
